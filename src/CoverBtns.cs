@@ -66,11 +66,13 @@ public class CoverBtns : MonoBehaviour
 
     /// <summary>
     /// i is 1-based: button 1 shows Covers[0]. Other covers are hidden first so only one shows.
+    /// Choosing a cover raises next, which brings in the next button.
     /// </summary>
     void BtnClicked(int i)
     {
         resetCvrs();
         Covers[i - 1].SetActive(true);
+        next = true;
     }
 
     void OnNextBtn()
