@@ -14,10 +14,12 @@ public static class Program
         while (!Engine.Quitting && (line = Console.ReadLine()) != null) Run(line);
     }
 
+    /// <summary>Loads the menu and runs its first frame, as the engine does at start.</summary>
     public static void Start()
     {
         Engine.LevelLoader = Scenes.Load;
         Scenes.Load(0);
+        Engine.Frame();
     }
 
     public static void Run(string line)

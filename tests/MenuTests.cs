@@ -47,18 +47,19 @@ public class MenuTests : Player
     [Fact]
     public void AdsStartOncePerRun()
     {
-        var start = Do("wait 1");
         foreach (var line in new[] { "ad: banner at the Top, child-directed", "ad: interstitial loaded", "ad: video ads initialised", "ad: Chartboost interstitial cached" })
-            Assert.Single(start.Split('\n'), l => l.StartsWith(line));
+            Assert.Single(Log.Split('\n'), l => l.StartsWith(line));
         Assert.DoesNotContain("ad:", Do("scene 0", "wait 1"));
     }
 
     [Fact]
     public void BannerFollowsPositionAndRequestFollowsGenre()
     {
+        // Another run's first start, with other settings.
+        TsAdsManager.FirstTimeFlag = false;
         Get<TsAdsManager>("AdsManager").BannerPosition = AMPosition.Bottom;
         Get<TsAdsManager>("AdsManager").GameGenre = GameType.Game3D;
-        Assert.Contains("ad: banner at the Bottom\n", Do("wait 0").Replace("\r", ""));
+        Assert.Contains("ad: banner at the Bottom\n", Do("send AdsManager Start").Replace("\r", ""));
     }
 
     [Fact]
@@ -73,13 +74,14 @@ public class MenuTests : Player
     [Fact]
     public void UnityAdShowsTheVideoWhenReadyAndTheInterstitialOtherwise()
     {
-        var ad = Do("wait 0", "send AdsManager ShowUnityAd");
+        var ad = Do("send AdsManager ShowUnityAd");
         Assert.Contains("ad: interstitial\n", ad.Replace("\r", ""));
         Assert.DoesNotContain("ad: video,", ad);
 
-        NewRun();
+        // Another run's first start, with a game id for the video ads.
+        TsAdsManager.FirstTimeFlag = false;
         Get<TsAdsManager>("AdsManager").PSUnityID = "1234567";
-        ad = Do("wait 0", "send AdsManager ShowUnityAd");
+        ad = Do("send AdsManager Start", "send AdsManager ShowUnityAd");
         Assert.Contains("ad: video, placement video", ad);
         Assert.DoesNotContain("ad: interstitial\n", ad.Replace("\r", ""));
     }

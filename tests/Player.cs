@@ -13,13 +13,8 @@ public abstract class Player
 {
     readonly StringWriter log = new StringWriter();
 
+    /// <summary>A new run of the program: the menu loaded and its first frame run.</summary>
     protected Player()
-    {
-        NewRun();
-    }
-
-    /// <summary>What a new run of the program starts with: the menu loaded, no frame run yet.</summary>
-    protected void NewRun()
     {
         Engine.Out = log;
         Engine.Quitting = false;
@@ -29,6 +24,8 @@ public abstract class Player
         GameManager.Instance.b_ExitDialogEnable = false;
         Program.Start();
     }
+
+    protected string Log => log.ToString();
 
     /// <summary>Runs the commands and gives back the lines they wrote.</summary>
     protected string Do(params string[] commands)
