@@ -1,6 +1,7 @@
 // The start: plays the part of the Unity host. It loads build index 0, the menu, as the engine
 // does, then reads commands from standard input, one a line, and runs 60 frames to a second.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -61,21 +62,16 @@ public static class Program
         {
             Engine.Log("usage: scene NAME|N, customer NAME, phone N, click NAME, drag NAME SEC X Y [X Y ...], key NAME, wait SEC, send NAME METHOD [INT], show NAME");
         }
-        catch (MissingObject e)
+        catch (KeyNotFoundException e)
         {
             Engine.Log("no object " + e.Message);
         }
     }
 
-    class MissingObject : Exception
-    {
-        public MissingObject(string name) : base(name) { }
-    }
-
     /// <summary>An object by name, the active one first: the host, unlike the scripts, sees hidden ones too.</summary>
     static GameObject Lookup(string name)
     {
-        return Engine.Objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name) ?? throw new MissingObject(name);
+        return Engine.Objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name) ?? throw new KeyNotFoundException(name);
     }
 
     static float Number(string text)
