@@ -79,9 +79,15 @@ public static class Program
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>60 frames to a second, and at least one.</summary>
+    static int FrameCount(float seconds)
+    {
+        return Math.Max(1, (int)Math.Round(seconds * 60));
+    }
+
     static void Frames(float seconds)
     {
-        for (int i = Math.Max(1, (int)Math.Round(seconds * 60)); i > 0 && !Engine.Quitting; i--) Engine.Frame();
+        for (int i = FrameCount(seconds); i > 0 && !Engine.Quitting; i--) Engine.Frame();
     }
 
     /// <summary>Presses on the piece, moves the mouse through each world point, a leg in the given seconds, and releases.</summary>
@@ -95,7 +101,7 @@ public static class Program
             Engine.Log(piece.name + " can't be pressed");
             return;
         }
-        int frames = Math.Max(1, (int)Math.Round(seconds * 60));
+        int frames = FrameCount(seconds);
         for (int p = 0; p + 1 < points.Length; p += 2)
         {
             var to = new Vector3(points[p], points[p + 1], at.z);
