@@ -34,5 +34,7 @@ public class ExitDialog : MonoBehaviour {
     {
         GameManager.Instance.b_ExitDialogEnable = false;
         iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(10, 0, 0), "easeType", iTween.EaseType.easeOutQuad, "time", 0.3f, "oncomplete", string.Empty, "oncompletetarget", gameObject));
+        GameObject.Find("Play").GetComponent<tk2dButton>().enabled = true;
+        GameObject.Find("RateUs").GetComponent<tk2dButton>().enabled = true;
     }
 }

@@ -39,6 +39,7 @@ public class MenuTests : Player
         Do("key Escape", "wait 0.5", "click Rate", "wait 0.5");
         Assert.Equal(new Vector3(10, 0, 0), At("ExitDialog"));
         Assert.False(GameManager.Instance.b_ExitDialogEnable);
+        Assert.True(Get<tk2dButton>("Play").enabled && Get<tk2dButton>("RateUs").enabled);
 
         Assert.Contains("quit", Do("key Escape", "click Yes"));
         Assert.True(Engine.Quitting);
