@@ -174,14 +174,10 @@ public class TsAdsManager : MonoBehaviour
 
     public void InitializeUnityAds()
     {
-        string GameIDLoc = null;
-
-        // Only the Android Unity ID is used.
-        GameIDLoc = AndroidUnityIDLoc;
-       
         if (Advertisement.isSupported == true)
         {
-            Advertisement.Initialize(GameIDLoc);
+            // Only the Android Unity ID is used.
+            Advertisement.Initialize(AndroidUnityIDLoc);
         }
 
     }
