@@ -9,7 +9,7 @@ public class AccOpen : MonoBehaviour {
 	
 	public static bool next;
 	
-	int c;
+	int dragIndex;
 	
 	bool banker;
 	
@@ -55,8 +55,8 @@ public class AccOpen : MonoBehaviour {
 			GameObject.Find("CustomersAcc").transform.GetChild (3).gameObject.SetActive(true);
 		}
 		
-		// c starts at -1 so the first AddDrag call uses Drag[0].
-		c = -1;
+		// dragIndex starts at -1 so the first AddDrag call uses Drag[0].
+		dragIndex = -1;
 		next = false;
 		banker = false;
 		
@@ -169,16 +169,16 @@ public class AccOpen : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// c is advanced before use, so Drag needs more entries than the number of calls. The first
-	/// call (c == 0) plays no task sound.
+	/// dragIndex is advanced before use, so Drag needs more entries than the number of calls. The
+	/// first call (dragIndex == 0) plays no task sound.
 	/// </summary>
 	public void AddDrag(){
-		c++;
-		Drag[c].AddComponent<AccOpenDrag>();
-		Drag[c].AddComponent<ScaleBtnEffect>();
+		dragIndex++;
+		Drag[dragIndex].AddComponent<AccOpenDrag>();
+		Drag[dragIndex].AddComponent<ScaleBtnEffect>();
 		GameObject.Find("Particles").transform.GetChild (Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find ("ParSound").GetComponent<AudioSource>().Play();
-		if(c != 0)
+		if(dragIndex != 0)
 		GameObject.Find("TaskSounds").transform.GetChild (Random.Range(0,4)).gameObject.GetComponent<AudioSource>().Play();
 		
 		

@@ -9,7 +9,7 @@ public class AgainScreen : MonoBehaviour {
 	
 	public static bool next;
 	
-	int c;
+	int dragIndex;
 	
 	bool banker;
 	
@@ -36,8 +36,8 @@ public class AgainScreen : MonoBehaviour {
 			GameObject.Find("Mob1").GetComponent<tk2dSprite>().SetSprite(GameObject.Find("Mob1").GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("bluec"));
 		}
 		
-		c = -1;
-		// Calling AddDrag right after resetting c shows Drag[0] at start.
+		dragIndex = -1;
+		// Calling AddDrag right after resetting dragIndex shows Drag[0] at start.
 		AddDrag();
 		banker = false;
 		next = false;
@@ -45,13 +45,13 @@ public class AgainScreen : MonoBehaviour {
 	}
 	
 	public void AddDrag(){
-		c++;
-		Drag[c].SetActive(true);
-		Drag[c].AddComponent<AgainScreenDrag>();
-		Drag[c].AddComponent<ScaleBtnEffect>();
+		dragIndex++;
+		Drag[dragIndex].SetActive(true);
+		Drag[dragIndex].AddComponent<AgainScreenDrag>();
+		Drag[dragIndex].AddComponent<ScaleBtnEffect>();
 		GameObject.Find("Particles").transform.GetChild (Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find ("ParSound").GetComponent<AudioSource>().Play();
-		if(c != 0)
+		if(dragIndex != 0)
 		GameObject.Find("TaskSounds").transform.GetChild (Random.Range(0,4)).gameObject.GetComponent<AudioSource>().Play();
 		
 	}

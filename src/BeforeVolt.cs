@@ -11,7 +11,7 @@ public class BeforeVolt : MonoBehaviour {
 	
 	public static bool next, solder;
 	
-	int c;
+	int dragIndex;
 	
 	public tk2dTextMesh meter;
 	
@@ -31,7 +31,7 @@ public class BeforeVolt : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		c = -1;
+		dragIndex = -1;
 		if(GameManager.Instance.mobC == 1){
 			GameObject.Find("Mob1").GetComponent<tk2dSprite>().SetSprite(GameObject.Find("Mob1").GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("pinkc"));
 		}
@@ -48,13 +48,13 @@ public class BeforeVolt : MonoBehaviour {
 	}
 	
 	public void AddDrag(){
-		c++;
-		Drag[c].SetActive(true);
-		Drag[c].AddComponent<VoltBeforeDrag>();
-		Drag[c].AddComponent<ScaleBtnEffect>();
+		dragIndex++;
+		Drag[dragIndex].SetActive(true);
+		Drag[dragIndex].AddComponent<VoltBeforeDrag>();
+		Drag[dragIndex].AddComponent<ScaleBtnEffect>();
 		GameObject.Find("Particles").transform.GetChild (Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find ("ParSound").GetComponent<AudioSource>().Play();
-		if(c != 0)
+		if(dragIndex != 0)
 		GameObject.Find("TaskSounds").transform.GetChild (Random.Range(0,4)).gameObject.GetComponent<AudioSource>().Play();
 		
 	}

@@ -9,9 +9,10 @@ public class CoverBtns : MonoBehaviour
     public static bool next;
 
     /// <summary>
-    /// c is the index of the last enabled Drag entry. It starts at -1 so the first AddDrag uses 0.
+    /// dragIndex is the index of the last enabled Drag entry. It starts at -1 so the first AddDrag
+    /// uses 0.
     /// </summary>
-    int c;
+    int dragIndex;
     bool banker;
 
 	void Update () 
@@ -30,7 +31,7 @@ public class CoverBtns : MonoBehaviour
 
     void Start()
     {
-        c = -1;
+        dragIndex = -1;
         banker = false;
         next = false;
     }
@@ -50,15 +51,15 @@ public class CoverBtns : MonoBehaviour
     public void AddDrag()
     {
 
-        c++;
+        dragIndex++;
 
-        Drag[c].SetActive(true);
-        Drag[c].AddComponent<AgainScreenDrag>();
-        Drag[c].AddComponent<ScaleBtnEffect>();
+        Drag[dragIndex].SetActive(true);
+        Drag[dragIndex].AddComponent<AgainScreenDrag>();
+        Drag[dragIndex].AddComponent<ScaleBtnEffect>();
         GameObject.Find("Particles").transform.GetChild(Random.Range(0, 3)).gameObject.GetComponent<ParticleSystem>().Play();
         GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
 
-        if (c != 0)
+        if (dragIndex != 0)
         { GameObject.Find("TaskSounds").transform.GetChild(Random.Range(0, 4)).gameObject.GetComponent<AudioSource>().Play(); }
 
 

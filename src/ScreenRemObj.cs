@@ -10,7 +10,7 @@ public class ScreenRemObj : MonoBehaviour
 
     public static bool next;
 
-    int c;
+    int dragIndex;
     bool banker;
 
 	void Update () 
@@ -30,7 +30,7 @@ public class ScreenRemObj : MonoBehaviour
     void Start()
     {
         // -1 so the first AddDrag enables Drag[0].
-        c = -1;
+        dragIndex = -1;
 
         if(GameManager.Instance.mobC == 1)
         { GameObject.Find("Mob1").GetComponent<tk2dSprite>().SetSprite(GameObject.Find("Mob1").GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("pinkc")); }
@@ -47,15 +47,15 @@ public class ScreenRemObj : MonoBehaviour
     public void AddDrag()
     {
 
-        c++;
+        dragIndex++;
 
-        Drag[c].SetActive(true);
-        Drag[c].AddComponent<ScreenRemDrag>();
-        Drag[c].AddComponent<ScaleBtnEffect>();
+        Drag[dragIndex].SetActive(true);
+        Drag[dragIndex].AddComponent<ScreenRemDrag>();
+        Drag[dragIndex].AddComponent<ScaleBtnEffect>();
         GameObject.Find("Particles").transform.GetChild(Random.Range(0, 3)).gameObject.GetComponent<ParticleSystem>().Play();
         GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
 
-        if (c != 0)
+        if (dragIndex != 0)
         { GameObject.Find("TaskSounds").transform.GetChild(Random.Range(0, 4)).gameObject.GetComponent<AudioSource>().Play(); }
 
 
