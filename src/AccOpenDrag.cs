@@ -35,7 +35,7 @@ public class AccOpenDrag : MonoBehaviour {
 		
 	}
 	
-	int a;
+	int sampled;
 	// Update is called once per frame
 	void Update () {
 	} 

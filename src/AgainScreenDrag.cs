@@ -28,7 +28,7 @@ public class AgainScreenDrag : MonoBehaviour {
 		
 	}
 	
-	int a;
+	int sampled;
 	// Update is called once per frame
 	void Update () {
 	} 

@@ -13,7 +13,7 @@ public class CleaningDrag : MonoBehaviour
     public Vector3 Pos;
     public Vector3 cPos;
     public int Sort;
-    int a;
+    int sampled;
     float distance;
 
     /// <summary>
@@ -98,17 +98,17 @@ public class CleaningDrag : MonoBehaviour
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         gameObject.transform.position = new Vector3(curPosition.x, curPosition.y, 0f);
 
-        // a alternates: one frame samples cPos and clears coloring, and the next sets coloring if
-        // the tool moved. While dragging, progress therefore counts at most every other frame.
-        if (a == 0)
+        // sampled alternates: one frame samples cPos and clears coloring, and the next sets coloring
+        // if the tool moved. While dragging, progress therefore counts at most every other frame.
+        if (sampled == 0)
         {
             cPos = transform.localPosition;
             coloring = false;
-            a = 1;
+            sampled = 1;
         }
 
         if(cPos != transform.localPosition)
-        { a = 0; coloring = true; }
+        { sampled = 0; coloring = true; }
 
         // Progress counts only inside this world-space rectangle. Outside it the rub sound stops.
         if (gameObject.transform.position.x > -1.03f && gameObject.transform.position.y > -2.46f && gameObject.transform.position.x < 1.09f && gameObject.transform.position.y < 1.36f)

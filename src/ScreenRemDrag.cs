@@ -13,7 +13,7 @@ public class ScreenRemDrag : MonoBehaviour
     public Vector3 Pos;
     public Vector3 cPos;
     public int Sort;
-    int a;
+    int sampled;
     float distance;
 
     public static bool coloring;

@@ -33,7 +33,7 @@ public class VoltBeforeDrag : MonoBehaviour {
 		
 	}
 	
-	int a;
+	int sampled;
 	// Update is called once per frame
 	void Update () {
 	} 
