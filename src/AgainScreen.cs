@@ -11,7 +11,7 @@ public class AgainScreen : MonoBehaviour {
 	
 	int dragIndex;
 	
-	bool banker;
+	bool glue1Laid;
 	
 	// Update is called once per frame
 	void Update () {
@@ -39,7 +39,7 @@ public class AgainScreen : MonoBehaviour {
 		dragIndex = -1;
 		// Calling AddDrag right after resetting dragIndex shows Drag[0] at start.
 		AddDrag();
-		banker = false;
+		glue1Laid = false;
 		next = false;
 		
 	}
@@ -62,14 +62,14 @@ public class AgainScreen : MonoBehaviour {
 		GameObject.Find ("PGun").GetComponent<tk2dButton>().enabled = false;
 		GameObject.Find ("PGun").GetComponent<ScaleBtnEffect>().enabled = false;
 		
-		// banker records which strip is next: false lays Glue1 and returns the gun through Gun1,
+		// glue1Laid records which strip is next: false lays Glue1 and returns the gun through Gun1,
 		// true lays Glue2 and ends in Gun2.
-		if(banker == false){
-			banker = true;
+		if(glue1Laid == false){
+			glue1Laid = true;
 			iTween.MoveTo (GameObject.Find("PGun"), iTween.Hash ("y", -2.79f, "speed", 2f, "Delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "Gun1", "oncompletetarget", this.gameObject));
 			iTween.ScaleTo (GameObject.Find("Glue1"), iTween.Hash ("y", 2.4f, "speed", 1.16f, "easetype", iTween.EaseType.linear));
 		}
-		else if(banker == true){
+		else if(glue1Laid == true){
 			iTween.MoveTo (GameObject.Find("PGun"), iTween.Hash ("y", -2.79f, "speed", 2f, "Delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "Gun2", "oncompletetarget", this.gameObject));
 			iTween.ScaleTo (GameObject.Find("Glue2"), iTween.Hash ("y", 2.4f, "speed", 1.16f, "easetype", iTween.EaseType.linear));
 		}
